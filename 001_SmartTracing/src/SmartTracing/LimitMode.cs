@@ -1,0 +1,12 @@
+namespace SmartTracing
+{
+  public enum LimitMode
+  {
+    /// <summary>
+    /// The recorder gets these values as integers, so their order matters.
+    /// </summary>
+    None,
+    Time,
+    Space
+  }
+}

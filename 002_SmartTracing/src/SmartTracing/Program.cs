@@ -1,0 +1,123 @@
+using System;
+using System.Windows.Forms;
+using System.Diagnostics;
+using System.Threading;
+using AVI;
+
+namespace SmartTracing
+{
+	static class Program
+	{
+		static private Mutex _appMutex;
+
+		/// <summary>
+		/// Joins exactly six arguments, each followed by a comma; "1 2 3 4 5 6" gives
+		/// "1,2,3,4,5,6,". Any other count returns false and an empty string.
+		/// </summary>
+		static private bool MakeScheduleToString(string[] commandLine, out string scheduleString)
+		{
+			bool result = false;
+			string res = string.Empty;
+
+			if (commandLine.Length == 6)
+			{
+                res = string.Format("{0},{1},{2},{3},{4},{5},",commandLine[0],commandLine[1],commandLine[2],commandLine[3],commandLine[4],commandLine[5]);
+				result = true;
+			}
+
+			scheduleString = res;
+
+			return result;
+		}
+
+		static private bool IsSingleInstance()
+		{
+			bool IsSeccess = false;
+
+			// The mutex is requested as initially owned; only the first process gets createdNew
+			// true and holds it until it exits.
+			_appMutex = new Mutex(true, "SMTRC_MUTEX", out IsSeccess);
+
+			if (! IsSeccess)
+			{
+				// A later process drops its handle at once so it never keeps the name alive.
+				_appMutex.Close();
+				_appMutex = null;
+			}
+
+			return IsSeccess;
+		}
+
+		static private bool IsClosedComand(string[] commandLine)
+		{
+			bool res = false;
+
+			// Only a single argument "close", in any case, counts as the close command.
+			if (commandLine.Length == 1)
+				if (commandLine[0].ToUpper() == "CLOSE") res = true;
+
+			return res;
+		}
+
+		[STAThread]
+		static void Main(string[] args)
+		{			
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+
+			bool isClosedCmd = IsClosedComand(args);
+
+			//SmartTracing.exe is single mode.
+			if (IsSingleInstance())
+			{
+				//No other SmartTracing.exe is running.
+				//When SmartTracing.exe open mode is close, no window is opened.
+				if (! isClosedCmd)
+				{
+					Application.Run(new MainForm(args));
+				}
+			}
+			else
+			{
+				//Another SmartTracing.exe is already running.
+				//Find that process and close it,
+				//or send the schedule information to it.
+
+				string schedule = string.Empty;
+				Process crrProcess  = Process.GetCurrentProcess();
+				// Processes are matched by executable name, so the current one must be skipped.
+				Process[] allProcess = Process.GetProcessesByName(crrProcess.ProcessName);
+
+				bool isMakeSchedule = MakeScheduleToString(args, out schedule);
+
+                foreach (Process pr in allProcess)
+                {
+                    if (pr.Id != crrProcess.Id)
+                    {
+						//Kill Process when SmartTracing.exe open mode is close.
+						if (isClosedCmd)
+						{
+							pr.Kill();
+						}
+						else 
+						//Send a schedule data to other SmartTracing.exe process.
+						if (isMakeSchedule)
+                        {
+							IntPtr dataPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(schedule);
+                            API.COPYDATASTRUCT mytype = new API.COPYDATASTRUCT();
+                            mytype.dwData = (IntPtr)0;
+                            // Byte count is the string length plus two; an ANSI copy of an ASCII
+                            // schedule has one byte per character plus a terminator.
+                            mytype.cbData = schedule.Length + 2;
+                            mytype.lpData = dataPtr;
+                            // SendMessage blocks until the receiver handles WM_COPYDATA, so the
+                            // buffer may be freed right after it returns.
+                            API.SendMessage(pr.MainWindowHandle, API.WM_COPYDATA, 0, ref mytype);
+							System.Runtime.InteropServices.Marshal.FreeHGlobal(dataPtr);
+                        }
+                    }
+                }
+			}
+		}
+	}
+}
