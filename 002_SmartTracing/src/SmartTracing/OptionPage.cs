@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using Smart.Windows;
 using Smart.Windows.Page;
-using Smart.Windows.Win32;
-using Smart.Windows.IO;
 using System.Text;
 using System.Windows.Forms;
 

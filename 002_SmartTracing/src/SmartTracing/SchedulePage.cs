@@ -6,7 +6,6 @@ using System.Collections.ObjectModel;
 using General;
 using Smart;
 using Smart.Windows;
-using Smart.Windows.XForm;
 using Smart.Windows.Page;
 
 namespace SmartTracing
