@@ -98,7 +98,7 @@ namespace SmartTracing
           ProcessStartInfo processStartInfo = new ProcessStartInfo();
           processStartInfo.WorkingDirectory = Application.StartupPath;
           processStartInfo.Arguments = arguments;
-          processStartInfo.FileName = processStartInfo.WorkingDirectory + "\\SMTRC.exe";
+          processStartInfo.FileName = Path.Combine( processStartInfo.WorkingDirectory, "SMTRC.exe" );
           Process.Start( processStartInfo );
         }
       }
