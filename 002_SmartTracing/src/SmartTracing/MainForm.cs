@@ -36,7 +36,7 @@ namespace SmartTracing
 			PageTab.Deselected += new TabControlEventHandler(PageTab_Deselected);
 			PageTab.SelectedIndexChanged += new EventHandler(PageTab_SelectedIndexChanged);
 			Controls.Add(PageTab);
-			ClientSize = new Size(_previewPage.Width + 8, _previewPage.Height + 26);
+			ClientSize = new Size(720, 420);
 
 			SizeChanged += new EventHandler(MainForm_SizeChanged);
 			Shown += new EventHandler(PageTab_SelectedIndexChanged);
@@ -45,6 +45,7 @@ namespace SmartTracing
 		private void AddPage(WizardPage page, string titleKey)
 		{
 			TabPage tab = new TabPage(_resourceManager.GetString(titleKey));
+			page.Dock = DockStyle.Fill;
 			tab.Controls.Add(page);
 			PageTab.TabPages.Add(tab);
 		}
