@@ -325,8 +325,8 @@ namespace AVI
 		[DllImport(NtDll)]
 		public static extern IntPtr memcpy(IntPtr dst, IntPtr src, int count);	
 		/// <summary>
-		/// Takes raw 32-bit addresses, matching the ToInt32 row pointers in
-		/// AVIWriter.AddVideoFrame. Source and destination must not overlap.
+		/// Takes raw 32-bit addresses, so it only serves a 32-bit process; AVIWriter.AddVideoFrame
+		/// copies its rows through the IntPtr overload. Source and destination must not overlap.
 		/// </summary>
 		[DllImport(NtDll)]
 		public static extern int memcpy(int dst, int src, int count);	

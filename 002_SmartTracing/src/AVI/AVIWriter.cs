@@ -299,8 +299,8 @@ namespace AVI
             
 			// Starts at the last source row because a DIB with positive biHeight is stored
 			// bottom-up, so the copy flips the top-down bitmap.
-			int srcIndex =  data.Scan0.ToInt32() + src_stride*(_height-1);
-			int dstIndex = _buffer.ToInt32();
+			IntPtr srcIndex =  data.Scan0 + src_stride*(_height-1);
+			IntPtr dstIndex = _buffer;
 
 			for(int i=0; i<_height; i++)
 			{
