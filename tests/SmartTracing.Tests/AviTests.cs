@@ -24,7 +24,7 @@ namespace SmartTracing.Tests
 		/// <summary>
 		/// What ffprobe, a standard reader, finds in the file: one line a stream.
 		/// </summary>
-		static string[] Probe(string file)
+		internal static string[] Probe(string file)
 		{
 			ProcessStartInfo info = new ProcessStartInfo("ffprobe", "-v error -count_frames -show_entries stream=codec_type,codec_name,width,height,nb_read_frames,r_frame_rate,sample_rate,channels -of compact=p=0 \"" + file + "\"");
 			info.UseShellExecute = false;

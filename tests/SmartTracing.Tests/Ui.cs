@@ -51,8 +51,8 @@ namespace SmartTracing.Tests
 		}
 
 		/// <summary>
-		/// Runs the action and returns the text of the message box it shows, which is then closed
-		/// (null when none shows).
+		/// Runs the action and returns the texts of the message boxes it shows, one a line, which
+		/// are then closed (null when none shows).
 		/// </summary>
 		public static string Message(Action action)
 		{
@@ -64,7 +64,7 @@ namespace SmartTracing.Tests
 				foreach (Form form in Application.OpenForms)
 					if (form.GetType().Name == "MessageBoxForm")
 					{
-						text = Get<string>(form, "msgbox_text");
+						text = (text == null ? "" : text + "\n") + Get<string>(form, "msgbox_text");
 						form.Close();
 						return;
 					}

@@ -30,11 +30,20 @@ namespace WavePlayer
 		public WaveEqPlayer(string fileName, PictureBox eqBox)
 		{
 			_eqBox = eqBox;
+			_data = ReadPcm(fileName, out _byteRate, out _blockAlign, out _bitsPerSample);
+		}
+
+		/// <summary>
+		/// The PCM data of a .wav file, with its format.
+		/// </summary>
+		internal static byte[] ReadPcm(string fileName, out int byteRate, out int blockAlign, out int bitsPerSample)
+		{
+			byteRate = blockAlign = bitsPerSample = 0;
 			using (BinaryReader reader = new BinaryReader(File.OpenRead(fileName)))
 			{
 				if (ReadTag(reader) != "RIFF" || reader.ReadInt32() < 4 || ReadTag(reader) != "WAVE")
 					throw new InvalidDataException(fileName + " is not a WAVE file.");
-				while (_data == null)
+				while (true)
 				{
 					string tag = ReadTag(reader);
 					int size = reader.ReadInt32();
@@ -43,13 +52,13 @@ namespace WavePlayer
 						if (reader.ReadInt16() != 1) throw new InvalidDataException(fileName + " is not PCM.");
 						reader.ReadInt16();
 						reader.ReadInt32();
-						_byteRate = reader.ReadInt32();
-						_blockAlign = reader.ReadInt16();
-						_bitsPerSample = reader.ReadInt16();
+						byteRate = reader.ReadInt32();
+						blockAlign = reader.ReadInt16();
+						bitsPerSample = reader.ReadInt16();
 						reader.BaseStream.Seek(size - 16 + (size & 1), SeekOrigin.Current);
 					}
-					else if (tag == "data" && _byteRate > 0)
-						_data = reader.ReadBytes(size);
+					else if (tag == "data" && byteRate > 0)
+						return reader.ReadBytes(size);
 					else
 						reader.BaseStream.Seek(size + (size & 1), SeekOrigin.Current);
 				}
