@@ -42,6 +42,7 @@ namespace SmartTracing.Tests
 			Ui.Get<TabControl>(preview, "PreviewTab").SelectedIndex = 1;
 			Ui.Get<Button>(preview, "PlayButton").PerformClick();
 			Ui.Pump(300);
+			Assert.Equal(PlayerStatus.Play, Ui.Get<PlayerStatus>(preview, "_previewStatus"));
 			pages.SelectedIndex = 1;
 			Ui.Pump(200);
 			Assert.Equal(PlayerStatus.Stop, Ui.Get<PlayerStatus>(preview, "_previewStatus"));
