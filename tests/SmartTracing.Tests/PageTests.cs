@@ -11,9 +11,9 @@ namespace SmartTracing.Tests
 	public class PageTests
 	{
 		/// <summary>
-		/// Five seconds of 8 kHz 16-bit mono, written by the program's own WaveWriter.
+		/// Seconds of 8 kHz 16-bit mono, written by the program's own WaveWriter.
 		/// </summary>
-		static void WriteWave(string fileName)
+		static void WriteWave(string fileName, int seconds = 5)
 		{
 			API.WAVEFORMATEX format = new API.WAVEFORMATEX();
 			format.wFormatTag = 1; format.nChannels = 1; format.nSamplesPerSec = 8000;
@@ -21,7 +21,7 @@ namespace SmartTracing.Tests
 			WaveWriter writer = new WaveWriter(fileName, format);
 			byte[] second = new byte[16000];
 			for (int i = 0; i < second.Length; i += 2) BitConverter.GetBytes((short)(Math.Sin(i / 20.0) * 20000)).CopyTo(second, i);
-			for (int s = 0; s < 5; s++) writer.AddBuffer(second, second.Length);
+			for (int s = 0; s < seconds; s++) writer.AddBuffer(second, second.Length);
 			writer.Close();
 		}
 
@@ -56,16 +56,29 @@ namespace SmartTracing.Tests
 			PreviewPage page = new PreviewPage();
 			new MainForm(new string[0]).Dispose();
 			WriteWave(MediaFile.AudioSaveFolder + "b.wav");
+			WriteWave(MediaFile.AudioSaveFolder + "c.wav", 3);
 			WriteWave(MediaFile.AudioSaveFolder + "recording.wav");
 			File.WriteAllBytes(MediaFile.AudioSaveFolder + "empty.wav", new byte[0]);
 			page.CurrentMedia = "recording.wav";
 			Form form = Ui.Show(page);
 			Ui.Get<TabControl>(page, "PreviewTab").SelectedIndex = 1;
 			ListBox list = Ui.Get<ListBox>(page, "PreviewAudioList");
-			Assert.Equal(new object[] { "b.wav" }, list.Items.Cast<object>());
+			Assert.Equal(new[] { "b.wav", "c.wav" }, list.Items.Cast<string>().OrderBy(name => name));
 
+			// Under Mono, focus moving to Play enters the panel again, which rebuilds the list.
 			Label label = Ui.Get<Label>(page, "DuringTimeLabel");
-			Ui.Get<Button>(page, "PlayButton").PerformClick();
+			Button play = Ui.Get<Button>(page, "PlayButton");
+			list.SelectedIndex = 1;
+			string second = (string)list.SelectedItem;
+			play.Focus();
+			Ui.Pump(100);
+			play.PerformClick();
+			Ui.Pump(300);
+			Assert.Equal(second == "b.wav" ? "00:00:00 / 00:00:05" : "00:00:00 / 00:00:03", label.Text);
+			Ui.Get<Button>(page, "StopButton").PerformClick();
+
+			list.SelectedItem = "b.wav";
+			play.PerformClick();
 			Ui.Pump(2400);
 			Assert.Equal("00:00:02 / 00:00:05", label.Text);
 			Ui.Get<Button>(page, "PauseButton").PerformClick();

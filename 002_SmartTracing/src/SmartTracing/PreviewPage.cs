@@ -461,6 +461,7 @@ namespace SmartTracing
 			//clear preview list.
 			ListBox[] targetListBox = { PreviewList, PreviewAudioList, PreviewAvList };
 
+			object selected = targetListBox[_previewMode].SelectedItem;
 			// Cleared first so repeated entries or tab switches never duplicate file names.
 			targetListBox[_previewMode].Items.Clear();
 
@@ -489,11 +490,13 @@ namespace SmartTracing
 				}
 			}
 
-			// The first entry is preselected so Play works at once; an empty folder leaves no
-			// selection and Play shows a message.
+			// The entry selected before the rebuild is selected again while it is still listed,
+			// else the first entry, so Play works at once; an empty folder leaves no selection
+			// and Play shows a message.
 			if (targetListBox[_previewMode].Items.Count > 0)
 			{
-				targetListBox[_previewMode].SelectedIndex = 0 ;
+				int index = (selected == null) ? -1 : targetListBox[_previewMode].Items.IndexOf(selected);
+				targetListBox[_previewMode].SelectedIndex = (index < 0) ? 0 : index ;
 			}
 		}
 
