@@ -65,11 +65,11 @@ namespace SmartTracing.Tests
 			ListBox list = Ui.Get<ListBox>(page, "PreviewAudioList");
 			Assert.Equal(new[] { "b.wav", "c.wav" }, list.Items.Cast<string>().OrderBy(name => name));
 
-			// Under Mono, focus moving to Play enters the panel again, which rebuilds the list.
 			Label label = Ui.Get<Label>(page, "DuringTimeLabel");
 			Button play = Ui.Get<Button>(page, "PlayButton");
 			list.SelectedIndex = 1;
 			string second = (string)list.SelectedItem;
+			// Under Mono, focus moving to Play enters the panel again, which rebuilds the list.
 			play.Focus();
 			Ui.Pump(100);
 			play.PerformClick();
@@ -84,10 +84,10 @@ namespace SmartTracing.Tests
 			Ui.Get<Button>(page, "PauseButton").PerformClick();
 			Ui.Pump(1000);
 			Assert.Equal("00:00:02 / 00:00:05", label.Text);
-			Ui.Get<Button>(page, "PlayButton").PerformClick();
+			play.PerformClick();
 			Ui.Pump(3200);
 			Assert.Equal("00:00:00 / 00:00:05", label.Text);
-			Assert.True(Ui.Get<Button>(page, "PlayButton").Enabled);
+			Assert.True(play.Enabled);
 			form.Close();
 		}
 
