@@ -68,9 +68,7 @@ namespace SmartTracing.Tests
 			Ui.NewSaveFolder();
 			new MainForm(new string[0]).Dispose();
 			string file = MediaFile.AvSaveFolder + "both" + MediaFile.VideoExtension;
-			API.WAVEFORMATEX format = new API.WAVEFORMATEX();
-			format.wFormatTag = 1; format.nChannels = 2; format.nSamplesPerSec = 44100;
-			format.nAvgBytesPerSec = 176400; format.nBlockAlign = 4; format.wBitsPerSample = 16;
+			API.WAVEFORMATEX format = MainForm.SoundFormat();
 			IntPtr second = Marshal.AllocHGlobal(176400);
 			Marshal.Copy(new byte[176400], 0, second, 176400);
 			using (AVIWriter writer = new AVIWriter(MediaFile.DefaultCodec))

@@ -138,7 +138,7 @@ namespace SmartTracing
 
 		#region Recording
 
-		private static API.WAVEFORMATEX SoundFormat()
+		internal static API.WAVEFORMATEX SoundFormat()
 		{
 			API.WAVEFORMATEX format = new API.WAVEFORMATEX();
 			format.wFormatTag = 1;
