@@ -43,14 +43,14 @@ namespace SmartTracing
       return flag;
     }
     /// <summary>
-    /// Only weekday, hour and minute are compared, so a job fires every week at that slot, and with
-    /// a ten-second timer it can match up to six ticks within the same minute.
+    /// Date, hour and minute are compared, so a job fires only in its own minute; the launch then
+    /// removes it as past, so the later ticks of that minute do not match it again.
     /// </summary>
     private static bool IsDateTimeToggled( RecordSchedule record )
     {
       bool flag = false;
       DateTime now = DateTime.Now;
-      if ( now.DayOfWeek == record.Date.DayOfWeek && now.Hour == record.Date.Hour && now.Minute == record.Date.Minute )
+      if ( now.Date == record.Date.Date && now.Hour == record.Date.Hour && now.Minute == record.Date.Minute )
       {
         flag = true;
       }

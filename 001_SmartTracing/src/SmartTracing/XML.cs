@@ -119,9 +119,16 @@ namespace SmartTracing
         // Clearing the resolver stops external entities and DTDs from being fetched while loading.
         xmlTextReader.XmlResolver = null;
         XmlDocument xmlDocument = new XmlDocument();
-        xmlDocument.Load( xmlTextReader );
-        // The reader is closed before saving, because it still holds the file open.
-        xmlTextReader.Close();
+        try
+        {
+          xmlDocument.Load( xmlTextReader );
+        }
+        finally
+        {
+          // The reader is closed before saving, because it still holds the file open, and also
+          // when the file can not be loaded.
+          xmlTextReader.Close();
+        }
         XmlDocumentFragment xmlDocumentFragment = xmlDocument.CreateDocumentFragment();
         // The content must be well-formed XML and is appended as the last child of the root.
         xmlDocumentFragment.InnerXml = content;
@@ -145,8 +152,14 @@ namespace SmartTracing
         XmlTextReader xmlTextReader = new XmlTextReader( this._fileName );
         xmlTextReader.XmlResolver = null;
         XmlDocument xmlDocument = new XmlDocument();
-        xmlDocument.Load( xmlTextReader );
-        xmlTextReader.Close();
+        try
+        {
+          xmlDocument.Load( xmlTextReader );
+        }
+        finally
+        {
+          xmlTextReader.Close();
+        }
         XmlElement documentElement = xmlDocument.DocumentElement;
         // The expression is evaluated from the root, and only the first matching node is removed.
         XmlNode newChild = documentElement.SelectSingleNode( content );
