@@ -137,8 +137,12 @@ int AVIStreamSetFormat(AviStream *stream, int pos, const void *format, int size)
 int AVIStreamWrite(AviStream *stream, int start, int samples, const void *buffer, int size,
                     int flags, int *samplesWritten, int *bytesWritten)
 {
-	(void)start; (void)flags;
+	(void)flags;
 	if (!stream || size < 0) return AVIERR_ERROR;
+	/* A stream of fixed-size samples takes whole samples, written on from its end. */
+	if (stream->info.dwSampleSize && ((uint32_t)samples * stream->info.dwSampleSize != (uint32_t)size ||
+	                                  (uint32_t)start != stream->bytes / stream->info.dwSampleSize))
+		return AVIERR_ERROR;
 	AviFile *file = stream->file;
 	char id[5];
 	snprintf(id, sizeof id, "%02d%s", stream->number, stream->info.fccType == AUDS ? "wb" : "db");

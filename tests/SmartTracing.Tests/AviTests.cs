@@ -87,5 +87,30 @@ namespace SmartTracing.Tests
 			Assert.StartsWith("codec_name=pcm_s16le|codec_type=audio|sample_rate=44100|channels=2|", streams[1]);
 			Assert.Equal(2.0, new Video(file).Duration, 3);
 		}
+
+		[Fact]
+		public void OneWriterWithTheDefaultCodecWritesFileAfterFile()
+		{
+			string folder = Ui.NewSaveFolder() + "/";
+			IntPtr second = Marshal.AllocHGlobal(176400);
+			Marshal.Copy(new byte[176400], 0, second, 176400);
+			using (AVIWriter writer = new AVIWriter())
+			{
+				foreach (string name in new[] { "a", "b" })
+				{
+					writer.Open(folder + name + ".avi", 64, 48);
+					AddFrames(writer, 1);
+					writer.AddAudioBuffer(MainForm.SoundFormat(), second, 176400);
+					AddFrames(writer, name == "a" ? 9 : 19);
+				}
+				writer.Open(folder + "c.avi", 64, 48);
+				AddFrames(writer, 5);
+			}
+			Marshal.FreeHGlobal(second);
+			// The second file's sound starts at its own beginning, and the third, without sound,
+			// has the writer's rate of 10 frames a second.
+			Assert.Equal("codec_name=rawvideo|codec_type=video|width=64|height=48|r_frame_rate=20/1|nb_read_frames=20", Probe(folder + "b.avi")[0]);
+			Assert.Equal(new[] { "codec_name=rawvideo|codec_type=video|width=64|height=48|r_frame_rate=10/1|nb_read_frames=5" }, Probe(folder + "c.avi"));
+		}
 	}
 }

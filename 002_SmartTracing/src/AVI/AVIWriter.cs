@@ -20,7 +20,7 @@ namespace AVI
 		IntPtr _audioCompressed = IntPtr.Zero;
 		API.AVISTREAMINFO _videoStreamInfo = new API.AVISTREAMINFO();
 		API.AVISTREAMINFO _audioStreamInfo;
-		string _codec = "DIB";
+		string _codec = "DIB ";
 		int _videoPos = 0;
 		int _audioPos = 0;
 		int _width = 0;
@@ -31,8 +31,8 @@ namespace AVI
 		/// </summary>
 		int _quality = -1;
 		/// <summary>
-		/// Goes into the stream header only when the first frame creates the stream; Close later
-		/// overwrites it through GetAvSyncScale.
+		/// Goes into the stream header only when the first frame creates the stream; with sound,
+		/// Close patches the rate in the file, not here.
 		/// </summary>
 		int _frameRate = 10;
 		string _fileName;
@@ -52,12 +52,12 @@ namespace AVI
 
 		public int Width
 		{
-			get{ return _buffer != IntPtr.Zero ? _width:0; }
+			get{ return _fileHanle != IntPtr.Zero ? _width:0; }
 		}
 
 		public int Height
 		{
-			get{ return _buffer != IntPtr.Zero ? _height:0; }
+			get{ return _fileHanle != IntPtr.Zero ? _height:0; }
 		}
 
 		public string Codec
@@ -150,12 +150,12 @@ namespace AVI
 		}
 
 		/// <summary>
-		/// Assumes 44100 Hz stereo, since _audioPos counts per-channel samples. For example, 882000
-		/// counted samples is 10 s, and 250 frames over that gives 25 fps.
+		/// Assumes 44100 Hz, since _audioPos counts sample blocks. For example, 441000 counted
+		/// blocks is 10 s, and 250 frames over that gives 25 fps.
 		/// </summary>
 		private double GetAvSyncFpsFormAudio()
 		{
-			double t = _audioPos/44100d/2d ;
+			double t = _audioPos/44100d ;
 			int n = _videoPos;	
 			double fps = n/t;
 			return fps;
@@ -175,8 +175,8 @@ namespace AVI
 		}
 
 		/// <summary>
-		/// Tries scales from 1000 to 10^7 until fps*scale divides back exactly to fps, and leaves
-		/// the rate in _frameRate as a side effect. For example, 24.5 gives scale 1000 and rate
+		/// Tries scales from 1000 to 10^7 until fps*scale divides back exactly to fps; _frameRate
+		/// is left as it was for the next file. For example, 24.5 gives scale 1000 and rate
 		/// 24500. If nothing matches, the scale ends at 10^7, where fps above about 214 overflows
 		/// int.
 		/// </summary>
@@ -186,8 +186,8 @@ namespace AVI
 			for(int i=3;i<8;i++)
 			{
 				scale = (long)Math.Pow(10,i);
-				_frameRate = (int)(fps*scale);
-				if((((double)_frameRate)/((double)scale))==fps)
+				int rate = (int)(fps*scale);
+				if((((double)rate)/((double)scale))==fps)
 				{
 					break;
 				}
@@ -395,9 +395,9 @@ namespace AVI
 		/// <param name="numbytes">Occupied memory size of buffer data.</param>
 		public bool AddAudioBuffer(API.WAVEFORMATEX wavx , IntPtr dat , int numbytes )
 		{
-			// Counts per-channel samples; for example, 4096 bytes of 16-bit audio gives 2048. A
-			// wBitsPerSample of 0 throws DivideByZeroException.
-			int nsamples = numbytes * 8 / wavx.wBitsPerSample;
+			// Counts sample blocks, the stream's sample size; for example, 4096 bytes of 16-bit
+			// stereo gives 1024. An nBlockAlign of 0 throws DivideByZeroException.
+			int nsamples = numbytes / wavx.nBlockAlign;
                 
 			//audio frames is empty, create new stream
 			if ( _audioStream  == IntPtr.Zero  ) 
@@ -432,6 +432,8 @@ namespace AVI
 			//set wave format
 			if ( API.AVIStreamSetFormat( this._audioStream , 0 , ref  wavx , Marshal.SizeOf( wavx.GetType()) ) != 0 )
 				throw new ApplicationException( "Create the audio compressed stream fail." );
+
+			_audioPos = 0;
 		}
 		#endregion
 
