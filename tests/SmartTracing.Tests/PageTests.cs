@@ -18,7 +18,8 @@ namespace SmartTracing.Tests
 			API.WAVEFORMATEX format = new API.WAVEFORMATEX();
 			format.wFormatTag = 1; format.nChannels = 1; format.nSamplesPerSec = 8000;
 			format.nAvgBytesPerSec = 16000; format.nBlockAlign = 2; format.wBitsPerSample = 16;
-			WaveWriter writer = new WaveWriter(fileName, format);
+			WaveWriter writer = new WaveWriter(fileName);
+			writer.WaveFormat = format;
 			byte[] second = new byte[16000];
 			for (int i = 0; i < second.Length; i += 2) BitConverter.GetBytes((short)(Math.Sin(i / 20.0) * 20000)).CopyTo(second, i);
 			for (int s = 0; s < seconds; s++) writer.AddBuffer(second, second.Length);

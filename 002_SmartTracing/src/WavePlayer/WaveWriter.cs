@@ -5,8 +5,8 @@ using AVI;
 namespace WavePlayer
 {
 	/// <summary>
-	/// The 44-byte header is written with zero sizes on construction, and Close patches the two
-	/// size fields.
+	/// The 44-byte header is written with zero sizes once the format is given, on construction
+	/// or through WaveFormat, and Close patches the two size fields.
 	/// </summary>
 	public class WaveWriter
 	{                
@@ -18,7 +18,13 @@ namespace WavePlayer
 		public API.WAVEFORMATEX WaveFormat
 		{
             get { return _waveFormat; }
-            set { _waveFormat = value; }
+            set
+            {
+                _waveFormat = value;
+                // A writer made with only a file name creates its file once the format is known;
+                // a file already written is not made again.
+                if (_writer == null && _sampleCount == 0) CreateRIFF();
+            }
 		}
 
 		public WaveWriter(string fileName)
