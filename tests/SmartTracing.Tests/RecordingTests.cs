@@ -1,8 +1,10 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Mail;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -163,6 +165,33 @@ namespace SmartTracing.Tests
 			Assert.Contains("MAIL FROM:<camera@localhost>", mail);
 			Assert.Contains("RCPT TO:<owner@localhost>", mail);
 			Assert.Contains("Subject: Smart Tracing: abnormal behavior", mail);
+		}
+
+		[Fact]
+		public void MailSendsOneAfterTheOtherAndReleasesItsAttachment()
+		{
+			string attachment = Path.Combine(Ui.NewSaveFolder(), "clip.wav");
+			File.WriteAllText(attachment, "sound");
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 25);
+			listener.Start();
+			string[] mails = new string[2];
+			Thread server = new Thread(delegate() { mails[0] = ReceiveMail(listener); mails[1] = ReceiveMail(listener); });
+			server.Start();
+			Mail mail = new Mail();
+			mail.Sender = "camera@localhost"; mail.Receiver = "owner@localhost"; mail.SmtpServer = "localhost";
+			mail.Attachs = new Collection<string> { attachment };
+			// The second send starts while the first is still running.
+			Assert.Equal(new[] { SmtpStatusCode.Ok, SmtpStatusCode.Ok }, new[] { mail.Send(), mail.Send() });
+			for (int i = 0; i < 100 && server.IsAlive; i++) Ui.Pump(100);
+			listener.Stop();
+			Assert.All(mails, text => Assert.Contains("clip.wav", text));
+
+			// Once the sends have ended, nothing holds the attachment open.
+			bool released = false;
+			for (int i = 0; i < 50 && !released; i++)
+				try { File.Open(attachment, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose(); released = true; }
+				catch (IOException) { Ui.Pump(100); }
+			Assert.True(released);
 		}
 
 		[Fact]

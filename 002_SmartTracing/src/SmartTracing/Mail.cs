@@ -105,7 +105,8 @@ namespace SmartTracing
         private string _bcc = "";
         private Collection<string> _attachs = null;
         /// <summary>
-        /// One client is reused for every send.
+        /// Each send gets a new client, since a client takes one send at a time and the send
+        /// before may still be running.
         /// </summary>
         protected SmtpClient _client = new SmtpClient();
         protected MailMessage _message = null;
@@ -129,16 +130,19 @@ namespace SmartTracing
             try
             {
                
+                _client = new SmtpClient();
                 _client.Host = _smtpServer;
                 // A new message replaces the previous one on every call, so attachments do not
-                // accumulate across sends.
+                // accumulate across sends; the previous one is released by its own send.
+                _message = null;
                 _message = new MailMessage(_sender, _receiver, _subject, _body);
                 Attachment attach;
                
                 if (_attachs != null)
                 {
                     // Each path is opened as it is added; a missing or unreadable file throws,
-                    // lands in the general catch and reports TransactionFailed with nothing sent.
+                    // lands in the general catch and reports TransactionFailed with nothing sent,
+                    // and the files opened before it are closed again.
                     foreach (string path in _attachs)
                     {
                         attach = new Attachment(path);
@@ -146,6 +150,10 @@ namespace SmartTracing
                     }
                 }
                 string userState = "Message";
+                // The message and its attachment files are released once its send has ended; Mono
+                // leaves the attachments open when the message is disposed, so they go first.
+                MailMessage sent = _message;
+                _client.SendCompleted += delegate { sent.Attachments.Dispose(); sent.Dispose(); };
                 // SendAsync only queues the message, so Ok here means the send was started, not
                 // delivered; delivery failures surface later, not through this return value.
                 _client.SendAsync(_message, userState);
@@ -159,6 +167,11 @@ namespace SmartTracing
             catch (Exception)
             {
                 err = SmtpStatusCode.TransactionFailed;
+            }
+            if (err != SmtpStatusCode.Ok && _message != null)
+            {
+                _message.Attachments.Dispose();
+                _message.Dispose();
             }
             return err;
         }
