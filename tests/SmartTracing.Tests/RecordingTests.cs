@@ -101,7 +101,7 @@ namespace SmartTracing.Tests
 			string schedule = DateTime.Now + ",2,0,0,1,1,";
 			API.COPYDATASTRUCT data = new API.COPYDATASTRUCT();
 			data.lpData = Marshal.StringToHGlobalAnsi(schedule);
-			data.cbData = schedule.Length + 2;
+			data.cbData = schedule.Length + 1;
 			IntPtr lParam = Marshal.AllocHGlobal(Marshal.SizeOf(data));
 			Marshal.StructureToPtr(data, lParam, false);
 			Message message = Message.Create(form.Handle, API.WM_COPYDATA, IntPtr.Zero, lParam);

@@ -285,7 +285,7 @@ namespace AVI
 		public static extern int AVIStreamRelease(IntPtr pavi);
 
 		[DllImport(AviDll)]
-		public static extern long AVIStreamSampleToTime(IntPtr ppavi, long lSample);
+		public static extern int AVIStreamSampleToTime(IntPtr ppavi, int lSample);
 
 		[DllImport(AviDll)]
 		public static extern int EditStreamSetInfo(IntPtr pavi, ref AVISTREAMINFO psi, int lSize);

@@ -169,9 +169,8 @@ namespace SmartTracing
 			bool flag = false;
 
 			FileInfo fi = new FileInfo(fileName);
-			// Throws FileNotFoundException if the file is gone; an existing empty file returns
-			// false.
-			if (fi.Length > 0) flag = true;
+			// A file that is gone or empty returns false.
+			if (fi.Exists && fi.Length > 0) flag = true;
 
 			return flag;
 		}

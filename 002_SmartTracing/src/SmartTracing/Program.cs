@@ -106,9 +106,9 @@ namespace SmartTracing
 							IntPtr dataPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(schedule);
                             API.COPYDATASTRUCT mytype = new API.COPYDATASTRUCT();
                             mytype.dwData = (IntPtr)0;
-                            // Byte count is the string length plus two; an ANSI copy of an ASCII
+                            // Byte count is the string length plus one; an ANSI copy of an ASCII
                             // schedule has one byte per character plus a terminator.
-                            mytype.cbData = schedule.Length + 2;
+                            mytype.cbData = schedule.Length + 1;
                             mytype.lpData = dataPtr;
                             // SendMessage blocks until the receiver handles WM_COPYDATA, so the
                             // buffer may be freed right after it returns.

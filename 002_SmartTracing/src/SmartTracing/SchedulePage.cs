@@ -320,9 +320,9 @@ namespace SmartTracing
                 {
                     // Check whether the time is same
                     string itemHour = tempItem.SubItems[1].Text;
-                    // The hour and minute text is compared as typed, so an hour written as "7"
-                    // does not match the "07" stored by AddScheduleToList.
-                    string pickHour = string.Format("{0}:{1}", HourBox.Text, MinBox.Text);
+                    // The hour and minute text is padded to two digits, so an hour written as "7"
+                    // matches the "07" stored by AddScheduleToList.
+                    string pickHour = string.Format("{0}:{1}", HourBox.Text.PadLeft(2, '0'), MinBox.Text.PadLeft(2, '0'));
                     if (itemHour == pickHour)
                         isExisted = true;
                 }
