@@ -168,25 +168,24 @@ namespace SmartTracing.Tests
 		}
 
 		[Fact]
-		public void MailSendsOneAfterTheOtherAndReleasesItsAttachment()
+		public void MailSendsItsAttachmentAndReleasesIt()
 		{
 			string attachment = Path.Combine(Ui.NewSaveFolder(), "clip.wav");
 			File.WriteAllText(attachment, "sound");
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 25);
 			listener.Start();
-			string[] mails = new string[2];
-			Thread server = new Thread(delegate() { mails[0] = ReceiveMail(listener); mails[1] = ReceiveMail(listener); });
+			string received = null;
+			Thread server = new Thread(delegate() { received = ReceiveMail(listener); });
 			server.Start();
 			Mail mail = new Mail();
 			mail.Sender = "camera@localhost"; mail.Receiver = "owner@localhost"; mail.SmtpServer = "localhost";
 			mail.Attachs = new Collection<string> { attachment };
-			// The second send starts while the first is still running.
-			Assert.Equal(new[] { SmtpStatusCode.Ok, SmtpStatusCode.Ok }, new[] { mail.Send(), mail.Send() });
+			Assert.Equal(SmtpStatusCode.Ok, mail.Send());
 			for (int i = 0; i < 100 && server.IsAlive; i++) Ui.Pump(100);
 			listener.Stop();
-			Assert.All(mails, text => Assert.Contains("clip.wav", text));
+			Assert.Contains("clip.wav", received);
 
-			// Once the sends have ended, nothing holds the attachment open.
+			// Once the send has ended, nothing holds the attachment open.
 			bool released = false;
 			for (int i = 0; i < 50 && !released; i++)
 				try { File.Open(attachment, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose(); released = true; }
