@@ -134,6 +134,12 @@ int AVIStreamSetFormat(AviStream *stream, int pos, const void *format, int size)
 	return AVIERR_OK;
 }
 
+/* A stream's length: its sample count where samples have a fixed size, else its chunk count. */
+static uint32_t stream_length(const AviStream *s)
+{
+	return s->info.dwSampleSize ? s->bytes / s->info.dwSampleSize : s->chunks;
+}
+
 int AVIStreamWrite(AviStream *stream, int start, int samples, const void *buffer, int size,
                     int flags, int *samplesWritten, int *bytesWritten)
 {
@@ -141,7 +147,7 @@ int AVIStreamWrite(AviStream *stream, int start, int samples, const void *buffer
 	if (!stream || size < 0) return AVIERR_ERROR;
 	/* A stream of fixed-size samples takes whole samples, written on from its end. */
 	if (stream->info.dwSampleSize && ((uint32_t)samples * stream->info.dwSampleSize != (uint32_t)size ||
-	                                  (uint32_t)start != stream->bytes / stream->info.dwSampleSize))
+	                                  (uint32_t)start != stream_length(stream)))
 		return AVIERR_ERROR;
 	AviFile *file = stream->file;
 	char id[5];
@@ -175,12 +181,6 @@ int AVIStreamWrite(AviStream *stream, int start, int samples, const void *buffer
 int AVIStreamRelease(AviStream *stream)
 {
 	return stream ? --stream->refs : 0;
-}
-
-/* A stream's length: its sample count where samples have a fixed size, else its chunk count. */
-static uint32_t stream_length(const AviStream *s)
-{
-	return s->info.dwSampleSize ? s->bytes / s->info.dwSampleSize : s->chunks;
 }
 
 static int write_headers(AviFile *file)
