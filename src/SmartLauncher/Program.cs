@@ -17,21 +17,21 @@ namespace SmartTracing
     private static string _xmlFile = MediaFile.SaveFolder + "\\Schedule.XML";
     private static System.Timers.Timer checkingTimer = new System.Timers.Timer();
     private static Mutex m_AppMutex;
-    private static void ReadSchedulesFormXML( out Collection<RecordSchedule> scheduleCollenction )
+    private static void ReadSchedulesFromXML( out Collection<RecordSchedule> scheduleCollection )
     {
       FileInfo fileInfo = new FileInfo( _xmlFile );
       if ( fileInfo.Exists )
       {
         XML xml = new XML();
         xml.Open( _xmlFile );
-        xml.GetComponent( "/catalog/Schedule[*]", out scheduleCollenction );
+        xml.GetComponent( "/catalog/Schedule[*]", out scheduleCollection );
       }
       else
       {
-        scheduleCollenction = null;
+        scheduleCollection = null;
       }
     }
-    private static bool IsClosedComand( string[] commandLine )
+    private static bool IsCloseCommand( string[] commandLine )
     {
       bool flag = false;
       // Only a single argument equal to "close" in any letter case counts; extra arguments make it
@@ -56,26 +56,26 @@ namespace SmartTracing
       }
       return flag;
     }
-    private static bool RemoveSchlduleFormXML( DateTime date )
+    private static bool RemoveScheduleFromXML( DateTime date )
     {
       XML xml = new XML();
       // The date text must match the stored Date element exactly, including culture-dependent
       // short date format, or no node is found.
-      string @string = date.ToShortDateString() + " " + date.TimeOfDay;
-      string expression = string.Format( "/catalog/Schedule[Date='{0}']", @string );
+      string dateText = date.ToShortDateString() + " " + date.TimeOfDay;
+      string expression = string.Format( "/catalog/Schedule[Date='{0}']", dateText );
       xml.Open( _xmlFile );
       return xml.Remove( expression );
     }
     private static void DeletePassedSchedule()
     {
-      Collection<RecordSchedule> collection = new Collection<RecordSchedule>();
-      ReadSchedulesFormXML( out collection );
+      Collection<RecordSchedule> collection;
+      ReadSchedulesFromXML( out collection );
       // Reading and removal each reopen the file, so every past job costs one full load and save.
       foreach ( RecordSchedule current in collection )
       {
         if ( current.Date < DateTime.Now )
         {
-          Program.RemoveSchlduleFormXML( current.Date );
+          Program.RemoveScheduleFromXML( current.Date );
         }
       }
     }
@@ -105,8 +105,8 @@ namespace SmartTracing
     }
     private static void CheckingTimer_Elapsed( object sender, ElapsedEventArgs e )
     {
-      Collection<RecordSchedule> schedules = new Collection<RecordSchedule>();
-      ReadSchedulesFormXML( out schedules );
+      Collection<RecordSchedule> schedules;
+      ReadSchedulesFromXML( out schedules );
       Launch( schedules );
     }
     private static bool IsSingleInstance()
@@ -144,7 +144,7 @@ namespace SmartTracing
       // The handler is attached before the argument check, so it also exists briefly in a "close"
       // run.
       SystemEvents.SessionSwitch += new SessionSwitchEventHandler( SystemEvents_SessionSwitch );
-      if ( Program.IsClosedComand( args ) )
+      if ( Program.IsCloseCommand( args ) )
       {
         Process currentProcess = Process.GetCurrentProcess();
         var processesByName = Process.GetProcessesByName( currentProcess.ProcessName );

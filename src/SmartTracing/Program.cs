@@ -32,23 +32,23 @@ namespace SmartTracing
 
 		static private bool IsSingleInstance()
 		{
-			bool IsSeccess = false;
+			bool isSuccess = false;
 
 			// The mutex is requested as initially owned; only the first process gets createdNew
 			// true and holds it until it exits.
-			_appMutex = new Mutex(true, "SMTRC_MUTEX", out IsSeccess);
+			_appMutex = new Mutex(true, "SMTRC_MUTEX", out isSuccess);
 
-			if (! IsSeccess)
+			if (! isSuccess)
 			{
 				// A later process drops its handle at once so it never keeps the name alive.
 				_appMutex.Close();
 				_appMutex = null;
 			}
 
-			return IsSeccess;
+			return isSuccess;
 		}
 
-		static private bool IsClosedComand(string[] commandLine)
+		static private bool IsCloseCommand(string[] commandLine)
 		{
 			bool res = false;
 
@@ -65,7 +65,7 @@ namespace SmartTracing
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 
-			bool isClosedCmd = IsClosedComand(args);
+			bool isClosedCmd = IsCloseCommand(args);
 
 			//SmartTracing.exe is single mode.
 			if (IsSingleInstance())
@@ -84,35 +84,35 @@ namespace SmartTracing
 				//or send the schedule information to it.
 
 				string schedule = string.Empty;
-				Process crrProcess  = Process.GetCurrentProcess();
+				Process currentProcess  = Process.GetCurrentProcess();
 				// Processes are matched by executable name, so the current one must be skipped.
-				Process[] allProcess = Process.GetProcessesByName(crrProcess.ProcessName);
+				Process[] allProcess = Process.GetProcessesByName(currentProcess.ProcessName);
 
 				bool isMakeSchedule = MakeScheduleToString(args, out schedule);
 
-                foreach (Process pr in allProcess)
+                foreach (Process process in allProcess)
                 {
-                    if (pr.Id != crrProcess.Id)
+                    if (process.Id != currentProcess.Id)
                     {
 						//Kill Process when SmartTracing.exe open mode is close.
 						if (isClosedCmd)
 						{
-							pr.Kill();
+							process.Kill();
 						}
 						else 
 						//Send a schedule data to other SmartTracing.exe process.
 						if (isMakeSchedule)
                         {
 							IntPtr dataPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(schedule);
-                            API.COPYDATASTRUCT mytype = new API.COPYDATASTRUCT();
-                            mytype.dwData = (IntPtr)0;
+                            API.COPYDATASTRUCT copyData = new API.COPYDATASTRUCT();
+                            copyData.dwData = IntPtr.Zero;
                             // Byte count is the string length plus one; an ANSI copy of an ASCII
                             // schedule has one byte per character plus a terminator.
-                            mytype.cbData = schedule.Length + 1;
-                            mytype.lpData = dataPtr;
+                            copyData.cbData = schedule.Length + 1;
+                            copyData.lpData = dataPtr;
                             // SendMessage blocks until the receiver handles WM_COPYDATA, so the
                             // buffer may be freed right after it returns.
-                            API.SendMessage(pr.MainWindowHandle, API.WM_COPYDATA, 0, ref mytype);
+                            API.SendMessage(process.MainWindowHandle, API.WM_COPYDATA, 0, ref copyData);
 							System.Runtime.InteropServices.Marshal.FreeHGlobal(dataPtr);
                         }
                     }

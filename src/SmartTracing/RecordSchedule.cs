@@ -8,7 +8,7 @@ namespace SmartTracing
   {
 
     /// <summary>
-    /// The weekday, hour and minute of this value decide when the job fires.
+    /// The date, hour and minute of this value decide when the job fires.
     /// </summary>
     public DateTime Date;
     public StreamingMode StreamMode;

@@ -71,13 +71,13 @@ namespace SmartTracing
     /// Each Schedule element must list its children in a fixed order: Date, StreamMode, Sensitive,
     /// Decibel, LimitMode, LimitValue.
     /// </summary>
-    public bool GetComponent( string idiom, out Collection<RecordSchedule> valueCollection )
+    public bool GetComponent( string expression, out Collection<RecordSchedule> valueCollection )
     {
       bool flag = false;
       Collection<RecordSchedule> collection = new Collection<RecordSchedule>();
       XPathDocument xPathDocument = new XPathDocument( this._fileName );
       XPathNavigator navigator = xPathDocument.CreateNavigator();
-      XPathExpression xPathExpression = navigator.Compile( idiom );
+      XPathExpression xPathExpression = navigator.Compile( expression );
       XPathNodeIterator xPathNodeIterator = navigator.Select( xPathExpression );
       try
       {
@@ -144,7 +144,7 @@ namespace SmartTracing
       }
       return flag;
     }
-    public bool Remove( string content )
+    public bool Remove( string expression )
     {
       bool flag = false;
       try
@@ -162,9 +162,9 @@ namespace SmartTracing
         }
         XmlElement documentElement = xmlDocument.DocumentElement;
         // The expression is evaluated from the root, and only the first matching node is removed.
-        XmlNode newChild = documentElement.SelectSingleNode( content );
+        XmlNode node = documentElement.SelectSingleNode( expression );
         // If nothing matches, this throws and the failure is shown in a message box.
-        documentElement.RemoveChild( newChild );
+        documentElement.RemoveChild( node );
         xmlDocument.Save( this._fileName );
         flag = true;
       }
