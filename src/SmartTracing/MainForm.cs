@@ -96,7 +96,7 @@ namespace SmartTracing
 
 		private void MainForm_SizeChanged(object sender, EventArgs e)
 		{
-			_previewPage.UpatePreviewWindow();
+			_previewPage.UpdatePreviewWindow();
 		}
 
 		/// <summary>
@@ -304,7 +304,7 @@ namespace SmartTracing
 		private void RecordingEnded(StreamingMode mode)
 		{
 			_previewPage.CurrentMedia = string.Empty;
-			_previewPage.SetPrevewPage(mode);
+			_previewPage.SetPreviewPage(mode);
 			_schedulePage.SchedulePage_Load(this, EventArgs.Empty);
 		}
 

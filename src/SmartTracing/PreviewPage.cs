@@ -406,8 +406,7 @@ namespace SmartTracing
 					TimeSpan runningTime = new TimeSpan(0, 0, (int)_audioPlayer.Duration);
 					// Duration is cut to whole seconds for display; 83.7 s becomes 00:01:23, shown
 					// as "00:00:00 / 00:01:23".
-					TimeSpan zero = new TimeSpan(0, 0, 0);
-					DuringTimeLabel.Text = string.Format("{0} / {1}",zero, runningTime);
+					DuringTimeLabel.Text = string.Format("{0} / {1}",TimeSpan.Zero, runningTime);
 					
 					res = true;
 				}
@@ -423,8 +422,7 @@ namespace SmartTracing
 					
 					//display media's running time to preview panel.
 					TimeSpan runningTime = new TimeSpan(0, 0, (int)_streamPlayer.Duration);
-					TimeSpan zero = new TimeSpan(0, 0, 0);
-					DuringTimeLabel.Text = string.Format("{0} / {1}",zero, runningTime);
+					DuringTimeLabel.Text = string.Format("{0} / {1}",TimeSpan.Zero, runningTime);
 
 					res = true;
 				}
@@ -435,7 +433,7 @@ namespace SmartTracing
 
 		#endregion
 
-		#region Other internal EvenHandler
+		#region Other internal EventHandler
 
 		/// <summary>
 		/// PreviewPanel's enter event.
@@ -469,9 +467,9 @@ namespace SmartTracing
 			string folder = MediaFile.GetSaveFolder((StreamingMode)_previewMode);
 
 			DirectoryInfo di  = new DirectoryInfo(folder);
-			FileInfo[]    tmp = di.GetFiles();
+			FileInfo[]    files = di.GetFiles();
 
-			foreach(FileInfo fi in tmp)
+			foreach(FileInfo fi in files)
 			{
 				if (_previewMode == (int)StreamingMode.Audio)
 				{
@@ -540,12 +538,9 @@ namespace SmartTracing
 		/// <summary>
 		/// adjust preview window after FullScreen Mode changing.
 		/// </summary>
-		public void UpatePreviewWindow()
+		public void UpdatePreviewWindow()
 		{
 			if (_streamPlayer == null) return;
-
-			int width  = PreviewBox.Size.Width;
-			int height = PreviewBox.Size.Height;
 
 			_streamPlayer.Size  = PreviewBox.Size;
 	
@@ -555,7 +550,7 @@ namespace SmartTracing
 
 
 
-		public void SetPrevewPage(StreamingMode mode)
+		public void SetPreviewPage(StreamingMode mode)
 		{
 			this.PreviewTab.SelectTab((int)mode);
 		}
@@ -565,16 +560,16 @@ namespace SmartTracing
 
 		private void Button_MouseHover(object sender, EventArgs e)
 		{
-			Button temp = (Button)sender;
+			Button button = (Button)sender;
 			// Image 1 is the highlighted image in each button's image list; image 0 is the normal
 			// one.
-			temp.ImageIndex = 1;
+			button.ImageIndex = 1;
 		}
 
 		private void Button_MouseLeave(object sender, EventArgs e)
 		{
-			Button temp = (Button)sender;
-			temp.ImageIndex = 0;
+			Button button = (Button)sender;
+			button.ImageIndex = 0;
 		}
 
 		private void SystemEvents_SessionSwitch(object sender, SessionSwitchEventArgs e)

@@ -22,7 +22,7 @@ namespace SmartTracing
         int _decibelValue = 0;
         int _limitConditionValue = 0;
         LimitMode _limitMode = LimitMode.None;
-        RecordSchedule _schedlue = new RecordSchedule();
+        RecordSchedule _schedule = new RecordSchedule();
 
         private System.Windows.Forms.GroupBox ScheduleOptionBox;
         private System.Windows.Forms.Button DeleteButton;
@@ -95,7 +95,7 @@ namespace SmartTracing
 
         #endregion
 
-        #region Event Hugling
+        #region Event Handling
 
         //====================================================================================
         /// <summary>
@@ -195,7 +195,7 @@ namespace SmartTracing
         /// Update UI of LimitGroup part
         /// </summary>
         //==================================================================
-        private void SetLimitToRecoringArgument(int barValue, int barMinValue, int barMaxValue, bool barEnabled, LimitMode currentLimitMode)
+        private void SetLimitToRecordingArgument(int barValue, int barMinValue, int barMaxValue, bool barEnabled, LimitMode currentLimitMode)
         {
             // The index follows the LimitMode order None, Time, Space; a new LimitMode value needs
             // a matching entry here, in ConditionBar_Scroll and in AddScheduleToList.
@@ -229,7 +229,7 @@ namespace SmartTracing
         {
             // Time limits run 1..1000 minutes and the bar is reset to 1 each time this option is
             // chosen.
-            SetLimitToRecoringArgument(1, 1, 1000, true, LimitMode.Time);
+            SetLimitToRecordingArgument(1, 1, 1000, true, LimitMode.Time);
         }
 
         //==================================================================
@@ -242,13 +242,13 @@ namespace SmartTracing
             DriveInfo drive = new DriveInfo(Application.StartupPath);
 
             // Minus 100mb for safe recording-time
-            int availiblememory = (int)(drive.AvailableFreeSpace / 1024 / 1024) - 100;
+            int availableSpace = (int)(drive.AvailableFreeSpace / 1024 / 1024) - 100;
             // The space limit is capped at 1000 MB so the bar never gets a wider range than the
             // time limit's 1..1000.
-            if (availiblememory > 1000)
-                availiblememory = 1000;
+            if (availableSpace > 1000)
+                availableSpace = 1000;
 
-            SetLimitToRecoringArgument(1, 1, availiblememory, true, LimitMode.Space);
+            SetLimitToRecordingArgument(1, 1, availableSpace, true, LimitMode.Space);
         }
 
         //==================================================================
@@ -260,7 +260,7 @@ namespace SmartTracing
         {
             // Choosing no limit resets the range to 0..0, so the LimitValue stored afterwards is
             // 0.
-            SetLimitToRecoringArgument(0, 0, 0, false, LimitMode.None);
+            SetLimitToRecordingArgument(0, 0, 0, false, LimitMode.None);
         }
 
         //==============================================================================
@@ -336,12 +336,12 @@ namespace SmartTracing
         /// Read schedule items from XML file
         /// </summary>
         //==============================================================================
-        private void ReadSchedulesFormXML(out Collection<RecordSchedule> scheduleCollenction)
+        private void ReadSchedulesFromXML(out Collection<RecordSchedule> scheduleCollection)
         {
             XML xml = new XML();
             xml.Open(_xmlFile);
 
-            xml.GetComponent("/catalog/Schedule[*]", out scheduleCollenction);
+            xml.GetComponent("/catalog/Schedule[*]", out scheduleCollection);
         }
 
         //==============================================================================
@@ -354,7 +354,7 @@ namespace SmartTracing
             XML xml = new XML();
 
             // The Date element text is made from the short date plus TimeOfDay (e.g. "07:30:00");
-            // RemoveSchlduleFormXML builds its search key the same way, so the two formats must
+            // RemoveScheduleFromXML builds its search key the same way, so the two formats must
             // stay identical or deletes will find nothing.
             string tempDate = scheduleItem.Date.ToShortDateString() + " " + scheduleItem.Date.TimeOfDay;
 
@@ -371,43 +371,40 @@ namespace SmartTracing
             xml.Insert(tempXML);
         }
 
-        private bool RemoveSchlduleFormXML(DateTime date)
+        private bool RemoveScheduleFromXML(DateTime date)
         {
             XML xml = new XML();
             string tempDate = date.ToShortDateString() + " " + date.TimeOfDay;
             // The schedule is found by matching its Date text exactly in an XPath predicate; every
             // entry with that date and time is removed.
-            string searhCondition = "/catalog/Schedule[Date='" + tempDate + "']";
+            string searchCondition = "/catalog/Schedule[Date='" + tempDate + "']";
 
             xml.Open(_xmlFile);
-            return xml.Remove(searhCondition);
+            return xml.Remove(searchCondition);
         }
 
         //==============================================================================
         /// <summary>
-        /// Load schedules from Collenction.
+        /// Load schedules from a collection.
         /// </summary>
         //==============================================================================
-        private void LoadSchedulesToList(Collection<RecordSchedule> recordCollecitons)
+        private void LoadSchedulesToList(Collection<RecordSchedule> recordCollection)
         {
             // Each item is removed while ScheduleList.Items is being enumerated, so the list is
             // cleared before the loaded schedules are added.
             foreach (ListViewItem item in ScheduleList.Items)
                 item.Remove();
 
-            foreach (RecordSchedule record in recordCollecitons)
+            foreach (RecordSchedule record in recordCollection)
                 AddScheduleToList(record);
         }
 
-        private void GetDateFormList(ListViewItem listItem, out DateTime outDate)
+        private void GetDateFromList(ListViewItem listItem, out DateTime outDate)
         {
             // The date and time columns are joined again, e.g. "2024/05/01 07:30", to rebuild the
             // DateTime used as the XML key; seconds come out as 0.
             string tempDate = string.Format("{0} {1}", listItem.SubItems[0].Text, listItem.SubItems[1].Text);
-            DateTime date = new DateTime();
-            date = DateTime.Parse(tempDate);
-
-            outDate = date;
+            outDate = DateTime.Parse(tempDate);
         }
 
         private void AddScheduleToList(RecordSchedule scheduleItem)
@@ -519,9 +516,9 @@ namespace SmartTracing
             }
             else
             {
-                AddSettingToSchedule(out _schedlue);
-                AddScheduleToXML(_schedlue);
-                AddScheduleToList(_schedlue);
+                AddSettingToSchedule(out _schedule);
+                AddScheduleToXML(_schedule);
+                AddScheduleToList(_schedule);
             }
         }
 
@@ -533,18 +530,18 @@ namespace SmartTracing
             {
                 item.Remove();
 
-                DateTime tempDate = new DateTime();
-                GetDateFormList(item, out tempDate);
-                RemoveSchlduleFormXML(tempDate);
+                DateTime tempDate;
+                GetDateFromList(item, out tempDate);
+                RemoveScheduleFromXML(tempDate);
             }
         }
 
         public void SchedulePage_Load(object sender, EventArgs e)
         {
-            Collection<RecordSchedule> scheduleCollection = new Collection<RecordSchedule>();
+            Collection<RecordSchedule> scheduleCollection;
             // The XML file is read each time the page loads, and the list is rebuilt from it,
             // replacing any rows already shown.
-            ReadSchedulesFormXML(out scheduleCollection);
+            ReadSchedulesFromXML(out scheduleCollection);
             LoadSchedulesToList(scheduleCollection);
         }
         //------------------------------------------------------------------------------
