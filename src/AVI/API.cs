@@ -290,7 +290,7 @@ namespace AVI
 		[DllImport(AviDll)]
 		public static extern int EditStreamSetInfo(IntPtr pavi, ref AVISTREAMINFO psi, int lSize);
 
-		#region AVIStreamReadFormat sepcific
+		#region AVIStreamReadFormat specific
 
 		/// <summary>
 		/// In C++, the count of bytes to read is usually taken from the structure  the user will be reading into. Because result, we need provide overload AVIStreamReadFormat.
@@ -367,7 +367,7 @@ namespace AVI
 		/// letters appear in order. For example, "vids" gives 0x73646976. Each char is truncated to
 		/// its low byte.
 		/// </summary>
-		public static int MarkFourcc(string fourccString)
+		public static int MakeFourcc(string fourccString)
 		{
 			//note endian
 			int i = (byte)fourccString[0];

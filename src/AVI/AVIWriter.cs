@@ -13,7 +13,7 @@ namespace AVI
 	{
 		#region Private fields
 		IntPtr _buffer = IntPtr.Zero;
-		IntPtr _fileHanle = IntPtr.Zero;
+		IntPtr _fileHandle = IntPtr.Zero;
 		IntPtr _videoStream = IntPtr.Zero;
 		IntPtr _audioStream = IntPtr.Zero;
 		IntPtr _videoCompressed = IntPtr.Zero;
@@ -52,12 +52,12 @@ namespace AVI
 
 		public int Width
 		{
-			get{ return _fileHanle != IntPtr.Zero ? _width:0; }
+			get{ return _fileHandle != IntPtr.Zero ? _width:0; }
 		}
 
 		public int Height
 		{
-			get{ return _fileHanle != IntPtr.Zero ? _height:0; }
+			get{ return _fileHandle != IntPtr.Zero ? _height:0; }
 		}
 
 		public string Codec
@@ -143,7 +143,7 @@ namespace AVI
 			if (padBytes != 0 )
 				_stride += ( 4 - padBytes );
 
-			if ( API.AVIFileOpen( out _fileHanle , fileName , API.OpenFileMode.Create | API.OpenFileMode.Write , IntPtr.Zero ) != 0 )
+			if ( API.AVIFileOpen( out _fileHandle , fileName , API.OpenFileMode.Create | API.OpenFileMode.Write , IntPtr.Zero ) != 0 )
 				throw new ApplicationException( "Open media file fail." );
 
 			_fileName = fileName;
@@ -153,7 +153,7 @@ namespace AVI
 		/// Assumes 44100 Hz, since _audioPos counts sample blocks. For example, 441000 counted
 		/// blocks is 10 s, and 250 frames over that gives 25 fps.
 		/// </summary>
-		private double GetAvSyncFpsFormAudio()
+		private double GetAvSyncFpsFromAudio()
 		{
 			double t = _audioPos/44100d ;
 			int n = _videoPos;	
@@ -165,10 +165,10 @@ namespace AVI
 		/// Works out to frames written divided by seconds. For example, 10 s at rate 30 gives
 		/// n=300, and 240 frames gives 30*(1-60/300)=24.
 		/// </summary>
-		private double GetAvSyncFpsFormVideo(TimeSpan videoRecordingTime)
+		private double GetAvSyncFpsFromVideo(TimeSpan videoRecordingTime)
 		{
 			double n = videoRecordingTime.TotalSeconds*_frameRate;
-			double fps = ((double)_frameRate) * (1-( (n -(double)_videoPos)/n));
+			double fps = _frameRate * (1-( (n -_videoPos)/n));
 			
 			return fps;
 
@@ -213,7 +213,7 @@ namespace AVI
 			// and an audio stream were written.
 			if(_videoCompressed!=IntPtr.Zero && _audioStream!=IntPtr.Zero)
 			{
-				fps = GetAvSyncFpsFormAudio();
+				fps = GetAvSyncFpsFromAudio();
 				scale = GetAvSyncScale(fps);
 				addChangeFrameRateAction = true;
 			}
@@ -237,10 +237,10 @@ namespace AVI
 				_audioStream = IntPtr.Zero;
 			}
 
-			if ( _fileHanle != IntPtr.Zero )
+			if ( _fileHandle != IntPtr.Zero )
 			{
-				API.AVIFileRelease( _fileHanle );
-				_fileHanle = IntPtr.Zero;
+				API.AVIFileRelease( _fileHandle );
+				_fileHandle = IntPtr.Zero;
 			}
 			// The header is patched only after the file is released, so the AVI library has
 			// flushed and closed it first.
@@ -294,19 +294,18 @@ namespace AVI
 				ImageLockMode.ReadWrite , 
 				PixelFormat.Format24bppRgb);
 
-			int src_stride = data.Stride;
-			int dstStride = _stride;
+			int srcStride = data.Stride;
             
 			// Starts at the last source row because a DIB with positive biHeight is stored
 			// bottom-up, so the copy flips the top-down bitmap.
-			IntPtr srcIndex =  data.Scan0 + src_stride*(_height-1);
+			IntPtr srcIndex =  data.Scan0 + srcStride*(_height-1);
 			IntPtr dstIndex = _buffer;
 
 			for(int i=0; i<_height; i++)
 			{
-				API.memcpy( dstIndex , srcIndex , dstStride );
-				dstIndex += dstStride;
-				srcIndex -= src_stride;
+				API.memcpy( dstIndex , srcIndex , _stride );
+				dstIndex += _stride;
+				srcIndex -= srcStride;
 			}
 
 			bmp.UnlockBits( data );
@@ -332,12 +331,12 @@ namespace AVI
 			CreateAviInfo( out  _videoStreamInfo  );
 
 			//Create video stream for given file
-			if( API.AVIFileCreateStream( this._fileHanle , out this._videoStream , ref this._videoStreamInfo ) != 0 )
+			if( API.AVIFileCreateStream( this._fileHandle , out this._videoStream , ref this._videoStreamInfo ) != 0 )
 				throw new ApplicationException( "Create video stream fail." );
 
 			//initialize compress options
 			API.AVICOMPRESSOPTIONS opts = new API.AVICOMPRESSOPTIONS();
-			opts.fccHandler = API.MarkFourcc( _codec );
+			opts.fccHandler = API.MakeFourcc( _codec );
 			opts.dwQuality = _quality;
  
 			if ( API.AVIMakeCompressedStream( out this._videoCompressed , this._videoStream , ref  opts , IntPtr.Zero ) != 0 )
@@ -375,8 +374,8 @@ namespace AVI
 			info = new API.AVISTREAMINFO();
 
 			// Video streams have this type
-			info.fccType = API.MarkFourcc( "vids" );
-			info.fccHandler = API.MarkFourcc( _codec );
+			info.fccType = API.MakeFourcc( "vids" );
+			info.fccHandler = API.MakeFourcc( _codec );
 			//these indicate framerate, scale/rate gives frames/sec
 			info.dwScale = 1;
 			info.dwRate = _frameRate;
@@ -417,7 +416,7 @@ namespace AVI
 		{
 			_audioStreamInfo = new API.AVISTREAMINFO();
 			// Audio streams have this type
-			_audioStreamInfo.fccType = API.MarkFourcc( "auds" );
+			_audioStreamInfo.fccType = API.MakeFourcc( "auds" );
 			// Rate divided by scale equals nSamplesPerSec; for example, 44100*4/4 for 16-bit
 			// stereo.
 			_audioStreamInfo.dwScale = wavx.nBlockAlign;
@@ -426,7 +425,7 @@ namespace AVI
 			_audioStreamInfo.dwQuality = -1;
 
 			//create audio avi stream
-			if ( API.AVIFileCreateStream( _fileHanle , out _audioStream , ref _audioStreamInfo ) != 0 )
+			if ( API.AVIFileCreateStream( _fileHandle , out _audioStream , ref _audioStreamInfo ) != 0 )
 				throw new ApplicationException( "Create auido stream fail." );
 
 			//set wave format

@@ -12,7 +12,7 @@ namespace WavePlayer
 	{                
 		private System.IO.BinaryWriter _writer = null;       
 		private System.IO.FileStream _waveFile = null;
-		private int _sampleCount = 0;
+		private int _dataSize = 0;
 		private string _fileName;
 		private API.WAVEFORMATEX _waveFormat;
 		public API.WAVEFORMATEX WaveFormat
@@ -23,7 +23,7 @@ namespace WavePlayer
                 _waveFormat = value;
                 // A writer made with only a file name creates its file once the format is known;
                 // a file already written is not made again.
-                if (_writer == null && _sampleCount == 0) CreateRIFF();
+                if (_writer == null && _dataSize == 0) CreateRIFF();
             }
 		}
 
@@ -68,7 +68,7 @@ namespace WavePlayer
                 
 			_writer.Write(riff);                                                                         // 4 letters "RIFF"
 			// Placeholder that Close overwrites with 36 plus the data byte count.
-			_writer.Write((int)0);              //_sampleCount padding data size (36+data.Length)          // 4 bytes
+			_writer.Write(0);                   //_dataSize padding data size (36+data.Length)          // 4 bytes
 			_writer.Write(wave);                                                                         //4  letters "WAVE"
 			_writer.Write(fmt);                                                                          // 4 letters "fmt"
 			// 16 is the size of a PCM fmt chunk body.
@@ -79,11 +79,11 @@ namespace WavePlayer
 			_writer.Write(_waveFormat.nSamplesPerSec);                                                           //sample rate   (in Hz)
 			_writer.Write(_waveFormat.nAvgBytesPerSec);                                                          // bytes per second 
             
-			_writer.Write((short) blockAlign);                                                        //bytes per frame
+			_writer.Write(blockAlign);                                                      //bytes per frame
 			_writer.Write(_waveFormat.wBitsPerSample);                                                          //bits per sample
 			_writer.Write(data);                                                                      // data
 			// Placeholder at offset 0x28 (40) for the data byte count, which Close fills in.
-			_writer.Write((int)0);              //_sampleCount pading data size                                // data size
+			_writer.Write(0);                   //_dataSize pading data size                                // data size
                 
 		}
 
@@ -91,7 +91,7 @@ namespace WavePlayer
 		{
 			_writer.Write(buffer,0,size);
 			// Counts bytes, not samples, because both header size fields are byte counts.
-			_sampleCount += size;
+			_dataSize += size;
 		}
 
 		public void Close()
@@ -99,9 +99,9 @@ namespace WavePlayer
             _writer.Seek(4,SeekOrigin.Begin);
 			// For example, 1000 data bytes give 1036, which is the file size of 1044 minus the
 			// 8-byte RIFF preamble.
-			_writer.Write(_sampleCount+36);
+			_writer.Write(_dataSize+36);
 			_writer.Seek(0x28,SeekOrigin.Begin);
-			_writer.Write((int)_sampleCount);
+			_writer.Write(_dataSize);
 			// Also closes the underlying FileStream. After this, _writer is null, so Close cannot
 			// run again.
 			_writer.Close();
