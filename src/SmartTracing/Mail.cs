@@ -84,15 +84,15 @@ namespace SmartTracing
                 _bcc = value;
             }
         }
-        public Collection<string> Attachs
+        public Collection<string> Attachments
         {
             get
             {
-                return _attachs;
+                return _attachments;
             }
             set
             {
-                _attachs = value;
+                _attachments = value;
             }
         }
 
@@ -103,7 +103,7 @@ namespace SmartTracing
         private string _subject = "";
         private string _cc = "";
         private string _bcc = "";
-        private Collection<string> _attachs = null;
+        private Collection<string> _attachments = null;
         /// <summary>
         /// Each send gets a new client, since a client takes one send at a time and the send
         /// before may still be running.
@@ -138,12 +138,12 @@ namespace SmartTracing
                 _message = new MailMessage(_sender, _receiver, _subject, _body);
                 Attachment attach;
                
-                if (_attachs != null)
+                if (_attachments != null)
                 {
                     // Each path is opened as it is added; a missing or unreadable file throws,
                     // lands in the general catch and reports TransactionFailed with nothing sent,
                     // and the files opened before it are closed again.
-                    foreach (string path in _attachs)
+                    foreach (string path in _attachments)
                     {
                         attach = new Attachment(path);
                         _message.Attachments.Add(attach);

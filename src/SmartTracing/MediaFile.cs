@@ -10,7 +10,7 @@ namespace SmartTracing
   }
   public class MediaFile
   {
-    private static string _mediaExtension = ".wmv";
+    private static string _videoExtension = ".wmv";
     private static string _waveExtension = ".wav";
     private static string _defaultCodec = "MSVC";
     public static string SaveFolder
@@ -55,7 +55,7 @@ namespace SmartTracing
     {
       get
       {
-        return _mediaExtension;
+        return _videoExtension;
       }
     }
     public static string WaveExtension

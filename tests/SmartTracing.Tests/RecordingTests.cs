@@ -179,7 +179,7 @@ namespace SmartTracing.Tests
 			server.Start();
 			Mail mail = new Mail();
 			mail.Sender = "camera@localhost"; mail.Receiver = "owner@localhost"; mail.SmtpServer = "localhost";
-			mail.Attachs = new Collection<string> { attachment };
+			mail.Attachments = new Collection<string> { attachment };
 			Assert.Equal(SmtpStatusCode.Ok, mail.Send());
 			for (int i = 0; i < 100 && server.IsAlive; i++) Ui.Pump(100);
 			listener.Stop();
