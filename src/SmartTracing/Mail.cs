@@ -108,7 +108,7 @@ namespace SmartTracing
         /// Each send gets a new client, since a client takes one send at a time and the send
         /// before may still be running.
         /// </summary>
-        protected SmtpClient _client = new SmtpClient();
+        protected SmtpClient _client = null;
         protected MailMessage _message = null;
         /// <summary>
         /// Returns GeneralFailure without touching the client when sender, receiver or server is
